@@ -1,0 +1,9 @@
+using System;
+
+namespace Cyravex.SelectionEngine.Core.Configuration.Options
+{
+    public interface IIdentifiable
+    {
+        Guid Guid { get; }
+    }
+}
