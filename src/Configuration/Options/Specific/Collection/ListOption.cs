@@ -61,7 +61,7 @@ namespace Cyravex.SelectionEngine.Core.Configuration.Options.Specific.Collection
             if (isCheckedPropertySelector.Body is System.Linq.Expressions.UnaryExpression unaryExpression)
             {
                 throw new ArgumentException($"Given Expression pointed to a constant and therefore cannot be used " +
-                                            $"as the property for a checklists \"{nameof(BoolOption.IsChecked)}\" property. " +
+                                            $"as the property for a checklists \"{nameof(Checklist.ICheckable.IsChecked)}\" property. " +
                                             $"If you used a {nameof(BoolOption)}, make sure to bind to " +
                                             $"{nameof(BoolOption)}.{nameof(BoolOption.Value)} not the option itself! (Target: \"{typeof(T).Name}\" Property: \"{unaryExpression.Operand}\")");
             }
@@ -101,7 +101,7 @@ namespace Cyravex.SelectionEngine.Core.Configuration.Options.Specific.Collection
             if (isCheckedPropertySelector?.Body is System.Linq.Expressions.UnaryExpression unaryExpression)
             {
                 throw new ArgumentException($"Given Expression pointed to a constant and therefore cannot be used " +
-                                            $"as the property for a checklists \"{nameof(BoolOption.IsChecked)}\" property. " +
+                                            $"as the property for a checklists \"{nameof(Checklist.ICheckable.IsChecked)}\" property. " +
                                             $"If you used a {nameof(BoolOption)}, make sure to bind to " +
                                             $"{nameof(BoolOption)}.{nameof(BoolOption.Value)} not the option itself! (Target: \"{typeof(T).Name}\" Property: \"{unaryExpression.Operand}\")");
             }

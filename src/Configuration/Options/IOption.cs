@@ -1,0 +1,6 @@
+namespace Cyravex.SelectionEngine.Core.Configuration.Options
+{
+    public interface IOption : IConfigurationPart
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace Cyravex.SelectionEngine.Core.Configuration.Options.Specific
+{
+    public interface IValueOption<T> : IOption
+    {
+        T Value { get; set; }
+    }
+}

@@ -1,0 +1,8 @@
+namespace Cyravex.SelectionEngine.Core.Configuration.Options.ViewModel
+{
+    public enum ChangeType
+    {
+        Added,
+        Removed
+    }
+}

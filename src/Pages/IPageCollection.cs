@@ -1,0 +1,6 @@
+namespace Cyravex.SelectionEngine.Core.Pages
+{
+    public interface IPageCollection
+    {
+    }
+}
