@@ -9,6 +9,7 @@ using Cyravex.SelectionEngine.Core.Configuration.Options.Specific.Collection.Che
 using Cyravex.SelectionEngine.Core.Configuration.Options.Specific.Command;
 using Cyravex.SelectionEngine.Core.Configuration.Options.Specific.Predefined;
 using Cyravex.SelectionEngine.Core.Configuration.Options.Specific.ReadOnly;
+using Cyravex.SelectionEngine.Core.Configuration.Utils;
 using Xunit;
 
 namespace Cyravex.SelectionEngine.Core.Tests
@@ -135,6 +136,11 @@ namespace Cyravex.SelectionEngine.Core.Tests
 
             list.Clear();
             Assert.Empty(checklist);
+
+            var source = new ReplaceableList { Items = { new Item("a"), new Item("b") } };
+            var replacing = new ChecklistOption<Item>(source, new ExpressionResolver<Item, BoolOption>(x => x.Flag));
+            source.Items[0] = new Item("c");
+            Assert.Equal(new[] { "b", "c" }, replacing.Select(c => c.DisplayName));
         }
 
         [Fact]

@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.Collections.Specialized;
 using System.Linq;
 using System.Security.Cryptography;
 using System.Text;
@@ -42,6 +44,19 @@ namespace Cyravex.SelectionEngine.Core.Tests
         public bool Disposed;
 
         protected override void Dispose(bool disposing) => Disposed = disposing;
+    }
+
+    internal sealed class ReplaceableList : BaseOption, ICollectionOption
+    {
+        public ObservableCollection<IConfigurationPart> Items { get; } = new ObservableCollection<IConfigurationPart>();
+
+        public IEnumerable<IConfigurationPart> Parts => Items;
+
+        public event NotifyCollectionChangedEventHandler CollectionChanged
+        {
+            add => Items.CollectionChanged += value;
+            remove => Items.CollectionChanged -= value;
+        }
     }
 
     internal sealed class SeededGuidGenerator : ISeededGuidGenerator

@@ -36,6 +36,12 @@ namespace Cyravex.SelectionEngine.Core.Tests
 
             Assert.Equal(new[] { ChangeType.Added, ChangeType.Removed, ChangeType.Removed }, changes);
             Assert.Throws<Exception>(() => viewModel.Children = new ObservableCollection<IOptionViewModel>());
+
+            var source = new ReplaceableList { Items = { new Item("a") } };
+            var replacing = new ListOptionViewModel(source, _factory) { OptionResolver = new TreeResolver(source) };
+            var replacement = new Item("b");
+            source.Items[0] = replacement;
+            Assert.Equal(replacement.Guid, Assert.Single(replacing.Children).OptionGuid);
         }
 
         [Fact]

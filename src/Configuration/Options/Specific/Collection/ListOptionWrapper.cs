@@ -33,6 +33,7 @@ namespace Cyravex.SelectionEngine.Core.Configuration.Options.Specific.Collection
 
                     break;
                 case NotifyCollectionChangedAction.Remove:
+                case NotifyCollectionChangedAction.Replace:
                     var removedItems = e.OldItems.OfType<IConfigurationPart>();
                     var removedWraps = this.Where(existing => removedItems.Any(removed => removed.Guid == existing.Target.Guid)).ToList();
                     foreach (var item in removedWraps)
@@ -40,6 +41,7 @@ namespace Cyravex.SelectionEngine.Core.Configuration.Options.Specific.Collection
                         RemoveWrap(item);
                     }
 
+                    if (e.Action == NotifyCollectionChangedAction.Replace) goto case NotifyCollectionChangedAction.Add;
                     break;
                 case NotifyCollectionChangedAction.Reset:
                     ClearWraps();

@@ -89,6 +89,7 @@ namespace Cyravex.SelectionEngine.Core.Configuration.Options.ViewModel.Specific.
                     InvokeChildChanged(new ChildChangedEventArgs(ChangeType.Added, addedViewModels));
                     break;
                 case NotifyCollectionChangedAction.Remove:
+                case NotifyCollectionChangedAction.Replace:
                     var removedAsList = e.OldItems.OfType<IConfigurationPart>().ToList();
                     var removed = Children.Where(x => removedAsList.Any(c => c.Guid == x.OptionGuid)).ToList();
 
@@ -99,6 +100,7 @@ namespace Cyravex.SelectionEngine.Core.Configuration.Options.ViewModel.Specific.
                     }
 
                     InvokeChildChanged(new ChildChangedEventArgs(ChangeType.Removed, removed));
+                    if (e.Action == NotifyCollectionChangedAction.Replace) goto case NotifyCollectionChangedAction.Add;
                     break;
                 case NotifyCollectionChangedAction.Reset:
                     // Reset Event
