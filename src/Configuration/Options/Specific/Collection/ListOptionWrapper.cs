@@ -24,8 +24,8 @@ namespace Cyravex.SelectionEngine.Core.Configuration.Options.Specific.Collection
             switch (e.Action)
             {
                 case NotifyCollectionChangedAction.Add:
-                    var addedArgumentsCheckLists = e.NewItems.OfType<IConfigurationPart>();
-                    var addedItems = addedArgumentsCheckLists.Where(x => this.All(i => i.Guid != x.Guid)).ToList();
+                    var addedParts = e.NewItems.OfType<IConfigurationPart>();
+                    var addedItems = addedParts.Where(x => this.All(i => i.Guid != x.Guid)).ToList();
                     foreach (var item in addedItems)
                     {
                         AddWrap(Wrap(item));
