@@ -52,10 +52,7 @@ namespace Cyravex.SelectionEngine.Core.Configuration.Options.Specific.Predefined
             base.Add(new PredefinedValue<T>(displayName, value));
         }
     }
-}
 
-namespace Cyravex.SelectionEngine.Core.Configuration.Options.Specific.Predefined
-{
     public class PredefinedStringOption : BasePredefinedOption<string>
     {
         public PredefinedStringOption(params PredefinedValue<string>[] list)

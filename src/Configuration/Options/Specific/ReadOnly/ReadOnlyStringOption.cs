@@ -11,10 +11,7 @@ namespace Cyravex.SelectionEngine.Core.Configuration.Options.Specific.ReadOnly
             _option = option;
         }
     }
-}
 
-namespace Cyravex.SelectionEngine.Core.Configuration.Options.Specific.ReadOnly
-{
     internal static class ReadOnlyViewFactory
     {
         public static ReadOnlyOption ToReadOnlyOption(IOption option)
